@@ -372,16 +372,16 @@ namespace Frm顧客抽出一覧
 
             if (fl_Ret == true)
             {
-                var v = Mod顧客抽出一覧_Main.gdtbYS_Table.DefaultView;
-                var dt = Mod顧客抽出一覧_Main.gdtbYS_Table.Clone();
+                var v = Mod顧客抽出一覧_Main.gdtbTeigiCSV.DefaultView;
+                var dt = Mod顧客抽出一覧_Main.gdtbTeigiCSV.Clone();
                 v.Sort = "CD";
                 foreach (DataRowView drv in v)
                 {
                     dt.ImportRow(drv.Row);
                 }
 
-                Mod顧客抽出一覧_Main.gdtbYS_Table.Clear();
-                Mod顧客抽出一覧_Main.gdtbYS_Table = dt;
+                Mod顧客抽出一覧_Main.gdtbTeigiCSV.Clear();
+                Mod顧客抽出一覧_Main.gdtbTeigiCSV = dt;
             }
         }
 
