@@ -4,6 +4,7 @@
 #   bash run.sh start   同じ準備をしてプログラムを起動する(スキーマはまだないときだけ入れる)
 set -euo pipefail
 cd "$(dirname "$0")"
+export PATH="$PATH:/usr/sbin:/sbin"
 need=""
 command -v mono >/dev/null || need="$need mono-complete"
 command -v xvfb-run >/dev/null || need="$need xvfb xauth"
