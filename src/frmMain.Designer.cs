@@ -126,8 +126,8 @@ namespace Frm顧客抽出一覧
                 CntFP.cntsubFP_Disp(5);
 
                 Sub定義内容_Get();
-                Sub顧客抽出_Teigi_Main();
-                if (fncCSV_Write_Head定義())
+                fl_ret = Sub顧客抽出_Teigi_Main() && fncCSV_Write_Head定義();
+                if (fl_ret)
                 {
                     fl_ret = fncCSV_Write_Item定義();
                 }
@@ -142,6 +142,12 @@ namespace Frm顧客抽出一覧
                     CntFP.mcntFPstrMsg = Mod顧客抽出一覧_Main.gobjCommDB.mstrMsg_1;
                     CntFP.cntsubFP_Disp(5);
                     Mod顧客抽出一覧_Main.gstrIniCSV_WRITE_PATHLast = Mod顧客抽出一覧_Main.gobjCommDB.mstrCSV_Write_Path;
+                }
+                else
+                {
+                    Mod顧客抽出一覧_Main.gobjCommDB.FncGET_MSG(20, 0);
+                    CntFP.mcntFPstrMsg = Mod顧客抽出一覧_Main.gobjCommDB.mstrMsg_1;
+                    CntFP.cntsubFP_Disp(5);
                 }
             }
             else if (intRtn == 1)
@@ -344,7 +350,7 @@ namespace Frm顧客抽出一覧
             }
         }
 
-        private void Sub顧客抽出_Teigi_Main()
+        private bool Sub顧客抽出_Teigi_Main()
         {
             int i, intCNT;
             bool fl_Ret = true;
@@ -383,6 +389,8 @@ namespace Frm顧客抽出一覧
                 Mod顧客抽出一覧_Main.gdtbTeigiCSV.Clear();
                 Mod顧客抽出一覧_Main.gdtbTeigiCSV = dt;
             }
+
+            return fl_Ret;
         }
 
         private bool Fnc顧客複数抽出_Teigi()

@@ -93,6 +93,14 @@ public class H1003MTTests
             "山田,2000000000305,300," + strBlank }, strLines);
         Assert.Contains("顧客抽出リストcsv出力", File.ReadAllText(Path.Combine(Mod.gobjCommDB.mstrSYSTEM_DIR, "H1003MT.log")));
         Assert.Equal("処理が終了しました。", frm.CntFP.lblMsg.Text);
+
+        // Nothing ticked: the extraction query fails, so no file is written and no success is shown.
+        File.Delete(strFile);
+        Untick(frm, 10);
+        Untick(frm, 30);
+        frm.btnCSV.PerformClick();
+        Assert.False(File.Exists(strFile));
+        Assert.Equal("エラーが発生しました。", frm.CntFP.lblMsg.Text);
         Mod.gobjCommDB.gint社内TS = 0;
         foreach (int j in new[] { 4, 83, 20 }) Mod.gtxtC[j].Text = "0";
         frm.Close();
