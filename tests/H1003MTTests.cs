@@ -94,6 +94,12 @@ public class H1003MTTests
         Assert.Contains("顧客抽出リストcsv出力", File.ReadAllText(Path.Combine(Mod.gobjCommDB.mstrSYSTEM_DIR, "H1003MT.log")));
         Assert.Equal("処理が終了しました。", frm.CntFP.lblMsg.Text);
 
+        // The CSV folder is gone: the first write fails, so no success is shown.
+        Mod.gstrIniCSV_WRITE_PATH = Path.Combine(strDir, "none");
+        frm.btnCSV.PerformClick();
+        Assert.Equal("エラーが発生しました。", frm.CntFP.lblMsg.Text);
+        Mod.gstrIniCSV_WRITE_PATH = strDir;
+
         // Nothing ticked: the extraction query fails, so no file is written and no success is shown.
         File.Delete(strFile);
         Untick(frm, 10);
