@@ -224,7 +224,7 @@ namespace Frm顧客抽出一覧
             bool fncCSV_Write_Item定義 = true;
             int intCnt = default, j;
             DataRow objDBRow;
-            string strKey;
+            string strKey, strData;
             var sbdTemp = new System.Text.StringBuilder();
             string strBuf = "";
             CntFP.mcntFPintPbar[0] = Mod顧客抽出一覧_Main.gdtbTeigiCSV.Rows.Count;
@@ -256,7 +256,13 @@ namespace Frm顧客抽出一覧
                     }
                     else
                     {
-                        strBuf = strBuf + Strings.Replace(Conversions.ToString(objDBRow[strKey]), "\r\n", "").ToString() + ",";
+                        strData = Strings.Replace(Conversions.ToString(objDBRow[strKey]), "\r\n", "").ToString();
+                        if (Strings.InStr(strData, ",") > 0 | Strings.InStr(strData, "\"") > 0)
+                        {
+                            strData = "\"" + Strings.Replace(strData, "\"", "\"\"") + "\"";
+                        }
+
+                        strBuf = strBuf + strData + ",";
                     }
                 }
 
