@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
@@ -99,7 +98,7 @@ namespace Frm顧客抽出一覧
             {
                 var strT = "ファイルを " + Strings.Replace(Mod顧客抽出一覧_Main.gstrIniCSV_WRITE_PATH, @"\\tsclient\", "") + " に書き出します。\r\n\r\n";
                 var result = MessageBox.Show(strT, "確認", MessageBoxButtons.YesNo);
-                if ((int)result == (int)DialogResult.Yes)
+                if (result == DialogResult.Yes)
                 {
                     _with1.gint社内TS = 2;
                     fl共通TS = true;
@@ -297,7 +296,7 @@ namespace Frm顧客抽出一覧
                 blnFlag = false;
                 for (j = 2; j <= Mod顧客抽出一覧_Main.gintMAXCol; j++)
                 {
-                    if (Conversions.ToInteger(((TextBox)Mod顧客抽出一覧_Main.gtxtC[j]).Text) == i)
+                    if (Conversions.ToInteger(Mod顧客抽出一覧_Main.gtxtC[j].Text) == i)
                     {
                         Mod顧客抽出一覧_Main.gstrCSVTitle定義 = Mod顧客抽出一覧_Main.gstrCSVTitle定義 + Strings.Trim(Mod顧客抽出一覧_Main.gudt項目Data[j].strName) + ",";
                         switch (j)
