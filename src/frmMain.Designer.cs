@@ -201,21 +201,20 @@ namespace Frm顧客抽出一覧
         private bool fncCSV_Write_Title定義()
         {
             bool fncCSV_Write_Title定義 = true;
-            bool fnc関数値;
             string strBuf;
             strBuf = Mod顧客抽出一覧_Main.gstrCSVTitle定義;
             if (Mod顧客抽出一覧_Main.gobjCommDB.pfcCSV_Write_Item("H1003MT", true, strBuf) == true)
             {
-                fnc関数値 = true;
+                fncCSV_Write_Title定義 = true;
             }
             else
             {
                 Mod顧客抽出一覧_Main.gobjCommDB.FncGET_MSG(20, 0);
                 Interaction.MsgBox("ＣＳＶ書込み" + Mod顧客抽出一覧_Main.gobjCommDB.mstrMsg_1, MsgBoxStyle.OkOnly, "エラー");
-                fnc関数値 = false;
+                fncCSV_Write_Title定義 = false;
             }
 
-            return fnc関数値;
+            return fncCSV_Write_Title定義;
         }
 
         private bool fncCSV_Write_Item定義()
