@@ -79,41 +79,41 @@ namespace Frm顧客抽出一覧
 
             fl共通TS = false;
 
-            var _with1 = Mod顧客抽出一覧_Main.gobjCommDB;
-            _with1.mstrCSV_Write_Title = "顧客抽出リストＣＳＶ書出し";
+            var objCommDB = Mod顧客抽出一覧_Main.gobjCommDB;
+            objCommDB.mstrCSV_Write_Title = "顧客抽出リストＣＳＶ書出し";
             if (Mod顧客抽出一覧_Main.gintIniCSV_WRITE_Last == 1)
             {
-                _with1.mstrCSV_Write_Path = Mod顧客抽出一覧_Main.gstrIniCSV_WRITE_PATHLast;
+                objCommDB.mstrCSV_Write_Path = Mod顧客抽出一覧_Main.gstrIniCSV_WRITE_PATHLast;
             }
             else
             {
-                _with1.mstrCSV_Write_Path = Mod顧客抽出一覧_Main.gstrIniCSV_WRITE_PATH;
+                objCommDB.mstrCSV_Write_Path = Mod顧客抽出一覧_Main.gstrIniCSV_WRITE_PATH;
             }
 
-            _with1.mstrCSV_Write_Name = "顧客抽出リスト.csv";
-            _with1.mstrCSV_Write_Filter = "CSVファイル(*.csv)|*.CSV";
-            _with1.mstrCSV_Write_Filter_Chk = ".CSV";
+            objCommDB.mstrCSV_Write_Name = "顧客抽出リスト.csv";
+            objCommDB.mstrCSV_Write_Filter = "CSVファイル(*.csv)|*.CSV";
+            objCommDB.mstrCSV_Write_Filter_Chk = ".CSV";
 
-            if (_with1.gintSYS_TYPE == 1 & _with1.gint社内TS == 0)
+            if (objCommDB.gintSYS_TYPE == 1 & objCommDB.gint社内TS == 0)
             {
                 var strT = "ファイルを " + Strings.Replace(Mod顧客抽出一覧_Main.gstrIniCSV_WRITE_PATH, @"\\tsclient\", "") + " に書き出します。\r\n\r\n";
                 var result = MessageBox.Show(strT, "確認", MessageBoxButtons.YesNo);
                 if (result == DialogResult.Yes)
                 {
-                    _with1.gint社内TS = 2;
+                    objCommDB.gint社内TS = 2;
                     fl共通TS = true;
-                    _with1.mstrCSV_Write_Path = _with1.mstrSYSTEM_DIR + @"\MATE_DATA";
+                    objCommDB.mstrCSV_Write_Path = objCommDB.mstrSYSTEM_DIR + @"\MATE_DATA";
                 }
                 else
                 {
-                    if (_with1.FncGET_MSG(21, 21) == true)
-                        CntFP.mcntFPstrMsg = _with1.mstrMsg_1;
+                    if (objCommDB.FncGET_MSG(21, 21) == true)
+                        CntFP.mcntFPstrMsg = objCommDB.mstrMsg_1;
                     CntFP.cntsubFP_Disp(5);
                     return;
                 }
             }
 
-            _with1 = null;
+            objCommDB = null;
 
             Mod顧客抽出一覧_Main.gobjCommDB.pfcCSV_Write_Main();
             fl_FileName = Mod顧客抽出一覧_Main.gobjCommDB.mstrCSV_Write_File_Name;
@@ -165,13 +165,13 @@ namespace Frm顧客抽出一覧
                 Interaction.MsgBox("ＣＳＶ書込み　" + Mod顧客抽出一覧_Main.gobjCommDB.mstrMsg_1, MsgBoxStyle.OkOnly, "エラー");
             }
 
-            var _with2 = Mod顧客抽出一覧_Main.gobjCommDB;
+            objCommDB = Mod顧客抽出一覧_Main.gobjCommDB;
             if (fl共通TS == true)
             {
-                _with2.gint社内TS = 0;
+                objCommDB.gint社内TS = 0;
             }
 
-            _with2 = null;
+            objCommDB = null;
             fl共通TS = false;
             Mod顧客抽出一覧_Main.gdtbTeigiCSV.Reset();
         }
@@ -239,18 +239,18 @@ namespace Frm顧客抽出一覧
                     strKey = "DATA" + Strings.Format(j, "00");
                     if (j == Mod顧客抽出一覧_Main.gintCCD_JAN_Pos)
                     {
-                        var _with4 = Mod顧客抽出一覧_Main.gobjJAN;
-                        _with4.mlngInJAN = Mod顧客抽出一覧_Main.gintDM_Top * 10000000000L + Conversions.ToLong(objDBRow[strKey]);
-                        if (_with4.fncＪＡＮ_Chk_Add() == true)
+                        var objJAN = Mod顧客抽出一覧_Main.gobjJAN;
+                        objJAN.mlngInJAN = Mod顧客抽出一覧_Main.gintDM_Top * 10000000000L + Conversions.ToLong(objDBRow[strKey]);
+                        if (objJAN.fncＪＡＮ_Chk_Add() == true)
                         {
-                            strBuf = strBuf + Strings.Format(_with4.mlngOutJAN, "0000000000000") + ",";
+                            strBuf = strBuf + Strings.Format(objJAN.mlngOutJAN, "0000000000000") + ",";
                         }
                         else
                         {
                             strBuf += ",";
                         }
 
-                        _with4 = null;
+                        objJAN = null;
                     }
                     else
                     {
