@@ -73,7 +73,6 @@ namespace Frm顧客抽出一覧
         private void sub定義ＣＳＶ書出処理()
         {
             bool fl共通TS = false;
-            string fl_FileName;
             int intRtn;
             bool fl_ret = true;
 
@@ -116,7 +115,6 @@ namespace Frm顧客抽出一覧
             objCommDB = null;
 
             Mod顧客抽出一覧_Main.gobjCommDB.pfcCSV_Write_Main();
-            fl_FileName = Mod顧客抽出一覧_Main.gobjCommDB.mstrCSV_Write_File_Name;
             intRtn = Mod顧客抽出一覧_Main.gobjCommDB.mintCSV_Write_Status;
             if (intRtn == 0)
             {
@@ -438,7 +436,6 @@ namespace Frm顧客抽出一覧
         private bool Fnc顧客抽出_Teigi(int intStart, int intEnd)
         {
             bool blnFlag;
-            bool xRet = true;
             int i;
             string strWhere;
             string strSQL;
@@ -470,8 +467,7 @@ namespace Frm顧客抽出一覧
             strSQL = strSQL + "  WHERE KAISYA  = " + Conversions.ToString(Mod顧客抽出一覧_Main.gintIni会社);
             strSQL += "   AND  DELDATE = 0 ";
             strSQL = strSQL + "   AND ( " + strWhere + ")";
-            xRet = FncSQL_EXEC_Teigi("H1003MT", strSQL);
-            return xRet;
+            return FncSQL_EXEC_Teigi("H1003MT", strSQL);
         }
 
         public bool FncSQL_EXEC_Teigi(string strPROGID, string strSQL)
@@ -493,7 +489,6 @@ namespace Frm顧客抽出一覧
             catch (Exception e)
             {
                 ProjectData.SetProjectError(e);
-                var ex = e;
                 Mod顧客抽出一覧_Main.gobjCommDB.psbログ出力ERR(strPROGID, strSQL);
                 ProjectData.ClearProjectError();
             }
