@@ -123,7 +123,7 @@ namespace Frm顧客抽出一覧
                 CntFP.cntsubFP_Disp(5);
 
                 Sub定義内容_Get();
-                fl_ret = Sub顧客抽出_Teigi_Main() && fncCSV_Write_Head定義();
+                fl_ret = Fnc顧客抽出_Teigi_Main() && fncCSV_Write_Head定義();
                 if (fl_ret)
                 {
                     fl_ret = fncCSV_Write_Item定義();
@@ -352,7 +352,7 @@ namespace Frm顧客抽出一覧
             }
         }
 
-        private bool Sub顧客抽出_Teigi_Main()
+        private bool Fnc顧客抽出_Teigi_Main()
         {
             int i, intCNT;
             bool fl_Ret = true;
